@@ -88,11 +88,15 @@ namespace Downloader
 				// merge.
 				partFiles[Convert.ToInt32(Thread.CurrentThread.Name)] = text;
 				HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
-				httpWebRequest.AddRange(ranges[Convert.ToInt32(Thread.CurrentThread.Name)][0], ranges[Convert.ToInt32(Thread.CurrentThread.Name)][1]);
-				stream = ((HttpWebResponse)httpWebRequest.GetResponse()).GetResponseStream();
+				if (contentLength > 0)
+				{
+					httpWebRequest.AddRange(ranges[Convert.ToInt32(Thread.CurrentThread.Name)][0], ranges[Convert.ToInt32(Thread.CurrentThread.Name)][1]);
+				}
+				HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+				stream = httpWebResponse.GetResponseStream();
 				stream2 = new FileStream(text, FileMode.Create);
 				byte[] array = new byte[1024];
-				for (int num = stream.Read(array, 0, 1024); num > 0; num = stream.Read(array, 0, 1024))
+				for (int num = (httpWebResponse.StatusCode == HttpStatusCode.PartialContent || Convert.ToInt32(Thread.CurrentThread.Name) == 0) ? stream.Read(array, 0, 1024) : 0; num > 0; num = stream.Read(array, 0, 1024))
 				{
 					Thread.Sleep(20);
 					lock (syncRoot)
@@ -139,10 +143,15 @@ namespace Downloader
 		{
 			HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
 			HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-			// The extension is taken from the final response URI after any redirects, starting at
-			// its last dot.
-			extension = httpWebResponse.ResponseUri.ToString().Substring(httpWebResponse.ResponseUri.ToString().LastIndexOf('.'));
+			// The extension is taken from the path of the final response URI after any redirects,
+			// starting at the last dot of its last segment.
+			extension = Path.GetExtension(httpWebResponse.ResponseUri.AbsolutePath);
 			contentLength = httpWebResponse.ContentLength;
+			if (contentLength < threadCount)
+			{
+				threadCount = 1;
+				partFiles = new string[1];
+			}
 			// Each part gets ContentLength / threadCount bytes and the last part also takes the
 			// remainder, e.g. 10 bytes over 3 threads gives 3 bytes each with 1 left over.
 			int num = (int)(contentLength / threadCount);

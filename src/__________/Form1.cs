@@ -67,14 +67,14 @@ namespace 店铺装修模板复制软件
 				MessageBox.Show(ex.Message);
 				return;
 			}
-			progressBar1.Maximum = (int)downloader.GetContentLength();
+			progressBar1.Maximum = (int)Math.Max(downloader.GetContentLength(), 0);
 			button1.Enabled = false;
 			timer1.Start();
 		}
 
 		private void timer1_Tick(object sender, EventArgs e)
 		{
-			progressBar1.Value = downloader.GetBytesDownloaded();
+			progressBar1.Value = Math.Min(downloader.GetBytesDownloaded(), progressBar1.Maximum);
 			label5.Text = downloader.GetBytesDownloaded() + " / " + downloader.GetContentLength();
 			if (downloader.GetIsCompleted())
 			{

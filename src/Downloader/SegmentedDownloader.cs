@@ -139,7 +139,7 @@ namespace Downloader
 			}
 		}
 
-		public void Start2()
+		public void Start()
 		{
 			HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
 			HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();

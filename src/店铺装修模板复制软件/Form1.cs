@@ -60,7 +60,7 @@ namespace 店铺装修模板复制软件
 			{
 				downloader = new SegmentedDownloader((int)numericUpDown1.Value, textBox1.Text, textBox2.Text);
 				downloader.SetFileName(textBox3.Text);
-				downloader.Start2();
+				downloader.Start();
 			}
 			catch (Exception ex)
 			{

@@ -191,9 +191,9 @@ namespace Downloader
 			return fileName;
 		}
 
-		public void SetFileName(string g)
+		public void SetFileName(string fileName)
 		{
-			fileName = g;
+			this.fileName = fileName;
 		}
 
 		public long GetContentLength()
@@ -206,9 +206,9 @@ namespace Downloader
 			return isCompleted;
 		}
 
-		public void SetIsCompleted(bool g)
+		public void SetIsCompleted(bool isCompleted)
 		{
-			isCompleted = g;
+			this.isCompleted = isCompleted;
 		}
 
 		public string GetOutputDirectory()
@@ -216,9 +216,9 @@ namespace Downloader
 			return outputDirectory;
 		}
 
-		public void SetOutputDirectory(string g)
+		public void SetOutputDirectory(string outputDirectory)
 		{
-			outputDirectory = g;
+			this.outputDirectory = outputDirectory;
 		}
 
 		public int GetThreadCount()

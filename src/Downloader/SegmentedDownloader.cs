@@ -52,7 +52,7 @@ namespace Downloader
 				stream = new FileStream(string.Format(RuOPAEWhnU8nOy5840.b.D8hF03RfL(5162), outputDirectory, GetFileName()), FileMode.Create);
 				binaryWriter = new BinaryWriter(stream);
 				// Parts are appended in index order, which matches byte order because range i
-				// starts at i * num.
+				// starts at i * partSize.
 				foreach (string item in partFiles)
 				{
 					using (FileStream fileStream = new FileStream(item, FileMode.Open))
@@ -79,14 +79,14 @@ namespace Downloader
 		private void DownloadPart()
 		{
 			Stream stream = null;
-			Stream stream2 = null;
+			Stream fileStream = null;
 			bool allPartsDone = false;
 			try
 			{
-				string text = string.Format(RuOPAEWhnU8nOy5840.b.D8hF03RfL(5180), outputDirectory, GetFileName(), Thread.CurrentThread.Name);
+				string partFile = string.Format(RuOPAEWhnU8nOy5840.b.D8hF03RfL(5180), outputDirectory, GetFileName(), Thread.CurrentThread.Name);
 				// Each thread writes only its own slot, so partFiles keeps part order for the
 				// merge.
-				partFiles[Convert.ToInt32(Thread.CurrentThread.Name)] = text;
+				partFiles[Convert.ToInt32(Thread.CurrentThread.Name)] = partFile;
 				HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
 				if (contentLength > 0)
 				{
@@ -94,18 +94,18 @@ namespace Downloader
 				}
 				HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
 				stream = httpWebResponse.GetResponseStream();
-				stream2 = new FileStream(text, FileMode.Create);
-				byte[] array = new byte[1024];
-				for (int num = (httpWebResponse.StatusCode == HttpStatusCode.PartialContent || Convert.ToInt32(Thread.CurrentThread.Name) == 0) ? stream.Read(array, 0, 1024) : 0; num > 0; num = stream.Read(array, 0, 1024))
+				fileStream = new FileStream(partFile, FileMode.Create);
+				byte[] buffer = new byte[1024];
+				for (int bytesRead = (httpWebResponse.StatusCode == HttpStatusCode.PartialContent || Convert.ToInt32(Thread.CurrentThread.Name) == 0) ? stream.Read(buffer, 0, buffer.Length) : 0; bytesRead > 0; bytesRead = stream.Read(buffer, 0, buffer.Length))
 				{
 					Thread.Sleep(20);
 					lock (syncRoot)
 					{
 						// The lock serialises updates from all part threads; volatile alone does
 						// not make += atomic.
-						bytesDownloaded += num;
+						bytesDownloaded += bytesRead;
 					}
-					stream2.Write(array, 0, num);
+					fileStream.Write(buffer, 0, bytesRead);
 				}
 				lock (syncRoot)
 				{
@@ -125,9 +125,9 @@ namespace Downloader
 				{
 					stream.Close();
 				}
-				if (stream2 != null)
+				if (fileStream != null)
 				{
-					stream2.Close();
+					fileStream.Close();
 				}
 			}
 			// The merge runs after this thread's streams are closed in finally, so its own part
@@ -154,25 +154,25 @@ namespace Downloader
 			}
 			// Each part gets ContentLength / threadCount bytes and the last part also takes the
 			// remainder, e.g. 10 bytes over 3 threads gives 3 bytes each with 1 left over.
-			int num = (int)(contentLength / threadCount);
-			int num2 = (int)(contentLength % threadCount);
+			int partSize = (int)(contentLength / threadCount);
+			int remainder = (int)(contentLength % threadCount);
 			httpWebRequest.Abort();
 			httpWebResponse.Close();
 			for (int i = 0; i < threadCount; i++)
 			{
-				List<int> list = new List<int>();
-				list.Add(i * num);
-				if (num2 != 0 && threadCount - 1 == i)
+				List<int> range = new List<int>();
+				range.Add(i * partSize);
+				if (remainder != 0 && threadCount - 1 == i)
 				{
 					// Range ends are inclusive, so for 10 bytes over 3 threads the last range is 6
 					// to 9.
-					list.Add(i * num + num + num2 - 1);
+					range.Add(i * partSize + partSize + remainder - 1);
 				}
 				else
 				{
-					list.Add(i * num + num - 1);
+					range.Add(i * partSize + partSize - 1);
 				}
-				ranges.Add(list);
+				ranges.Add(range);
 				Threads[i] = new Thread(DownloadPart);
 				// The thread name is the part index that DownloadPart parses to pick its range and
 				// its slot in partFiles.
